@@ -11,7 +11,7 @@ public class InstallerHelperTests
 {
 	static readonly string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\BelveTec Software\\RunClik";
 
-	// Mono shares one handle a key, and Uninstall closes it: open it anew after each call
+	// Mono shares one handle per key, and Uninstall closes it: open it anew after each call
 	static RegistryKey Run()
 	{
 		return Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
